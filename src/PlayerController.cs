@@ -145,11 +145,11 @@ public class PlayerController : MonoBehaviour
 
                 if (Input.GetAxis("Vertical") > 0) //se o jogador estiver direcionado para cima, a boosted flower seed vai para cima
                 {
-                    SpecialBulletClone.GetComponent<BulletController>().direction = transform.up;
+                    SpecialBulletClone.GetComponent<SpecialBullet>().direction = transform.up;
                 }
                 else
                 {
-                    SpecialBulletClone.GetComponent<BulletController>().direction = transform.right;
+                    SpecialBulletClone.GetComponent<SpecialBullet>().direction = transform.right;
                 }
             }
         }
@@ -167,11 +167,11 @@ public class PlayerController : MonoBehaviour
 
                 if (Input.GetAxis("Vertical") > 0) //se o jogador estiver direcionado para cima, a flower seed vai para cima
                 {
-                    BulletClone.GetComponent<BulletController>().direction = transform.up;
+                    BulletClone.GetComponent<SpecialBullet>().direction = transform.up;
                 }
                 else
                 {
-                    BulletClone.GetComponent<BulletController>().direction = transform.right;
+                    BulletClone.GetComponent<SpecialBullet>().direction = transform.right;
                 }
             }
         }
