@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
-using System.Text;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
@@ -18,12 +17,12 @@ public static class Program
     {
         CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
         var level = new Level();
-        for (string line; (line = Console.ReadLine()) != null;) Console.Write(Play(level, line));
+        for (string line; (line = Console.ReadLine()) != null;) Play(level, line);
     }
 
     /// <summary>Plays a line "[frames] Horizontal=x Vertical=y Key ...": the axes held each frame, the
-    /// keys pressed on the first.</summary>
-    public static string Play(Level level, string line)
+    /// keys pressed on the first; prints a line after each frame.</summary>
+    public static void Play(Level level, string line)
     {
         var words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries).ToList();
         int frames = 1;
@@ -44,14 +43,12 @@ public static class Program
             else if (Enum.TryParse(word, out KeyCode key) && Enum.IsDefined(key)) keys.Add(key);
             else unknown += " | unknown: " + word;
         }
-        var shown = new StringBuilder();
         for (int i = 0; i < frames; i++)
         {
             if (i == 0) Input.keysDown.UnionWith(keys);
             Engine.Step(Level.DeltaTime);
-            shown.AppendLine(Show(level) + (i == 0 ? unknown : ""));
+            Console.WriteLine(Show(level) + (i == 0 ? unknown : ""));
         }
-        return shown.ToString();
     }
 
     static string Show(Level level)
