@@ -119,7 +119,7 @@ public class PlayerController : MonoBehaviour
         }
 
         //Move o jogador ao sitio onde esta em baixo quando o player faz um double jump
-        if (jumps != 1)
+        if (jumps < 2)
         {
             if(Input.GetKeyDown(KeyCode.Space) || Input.GetKeyDown(KeyCode.Joystick1Button0))
             {   

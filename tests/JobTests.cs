@@ -35,10 +35,21 @@ public class JobTests
     }
 
     [Fact]
-    public void JumpingFromTheGroundRisesAtJumpForce()
+    public void JumpingFromTheGroundRisesAtJumpForceAndOnceMoreInMidAir()
     {
+        var body = level.hero.GetComponent<Rigidbody2D>();
+        level.hero.transform.position = new Vector3(0, 3);
+        Play("Space");
+        Assert.Equal(0, body.velocity.y);
+        level.hero.transform.position = new Vector3(0, 0.33f);
         Play("Space", "3");
         Assert.Equal(0.33f + 4 * 6 * Level.DeltaTime, Hero.y, 3);
+        body.velocity = new Vector2(0, -1);
+        Play("Space");
+        Assert.Equal(6, body.velocity.y);
+        body.velocity = new Vector2(0, -1);
+        Play("Space");
+        Assert.Equal(-1, body.velocity.y);
     }
 
     [Fact]
