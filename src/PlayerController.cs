@@ -26,7 +26,7 @@ public class PlayerController : MonoBehaviour
     public GameObject BoostedBullet;
     private int BoostCounter = 1;
 
-    private Quaternion charecterScale;
+    private Quaternion characterRotation;
 
     private double timeSinceChangedColors = 0;
     private double changeColor = .15;
@@ -61,7 +61,7 @@ public class PlayerController : MonoBehaviour
 		live3.SetActive(true);
 		live4.SetActive(false);
         rb = GetComponent<Rigidbody2D>();
-        charecterScale = transform.localRotation;
+        characterRotation = transform.localRotation;
         // Starting the timer at the cooldown lets the first shot fire at once.
         timeSinceLastShoot = timeToShoot;
     }
@@ -101,14 +101,14 @@ public class PlayerController : MonoBehaviour
         //"encosta o gajo" para a esquerda
         if (Input.GetAxis("Horizontal") < 0){ 
             // With no horizontal input neither branch runs, so the hero keeps its last facing.
-            charecterScale.y = 180f;
+            characterRotation.y = 180f;
         }
         //"encosta o gajo" para a direita
         if (Input.GetAxis("Horizontal") > 0){ 
-            charecterScale.y = 0f;
+            characterRotation.y = 0f;
         }
 
-        transform.localRotation = charecterScale;
+        transform.localRotation = characterRotation;
 
         //Verifica se o player está nos pés do "gajo" para fazer o reset dos saltos, caso seja determinado que que está nos pés, quando não for verificado ele não recupera os saltos
         isGrounded = Physics2D.OverlapCircle(feetPos.position, checkRadius, whatIsGround); 

@@ -19,7 +19,7 @@ public class SpiderScript : MonoBehaviour
 
     // flags
     private bool bulletHit;
-    private bool currentlyDamaged;
+    private bool recovered;
 
     private Renderer rend;
 
@@ -29,7 +29,7 @@ public class SpiderScript : MonoBehaviour
     {
         // A true value selects color2, the resting colour, so the spider starts without the hit
         // tint.
-        currentlyDamaged = true;
+        recovered = true;
     }
 
     // Update is called once per frame
@@ -45,16 +45,16 @@ public class SpiderScript : MonoBehaviour
             if(timeSinceChangedColors > damagedTime) //depois de voltar a ficar vermelho o "inimigo" fica disponivel para voltar a apanhar balas
             {
                 timeSinceChangedColors = 0;
-                currentlyDamaged = true;
+                recovered = true;
                 bulletHit = false;
             }
             else
             {
-                currentlyDamaged = false;
+                recovered = false;
             }
         }
  
-        if (currentlyDamaged)
+        if (recovered)
         {
             ChangeColor(color2ToTurnTo);  // o inimigo fica verde quando não está a ser detetado
         }

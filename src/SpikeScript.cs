@@ -14,8 +14,8 @@ public class SpikeScript : MonoBehaviour
     [SerializeField] private Color color2ToTurnTo = Color.white;
 
     // flags
-    private bool bulletHit;
-    private bool currentlyDamaged;
+    private bool playerHit;
+    private bool recovered;
 
     private Renderer rend;
 
@@ -24,13 +24,13 @@ public class SpikeScript : MonoBehaviour
     void Start()
     {
         // A true value is the armed state: the collider is on and the colour is color2.
-        currentlyDamaged = true;
+        recovered = true;
     }
 
     // Update is called once per frame
     void Update()
     {
-        if (bulletHit)
+        if (playerHit)
         {
             timeSinceChangedColors += Time.deltaTime; //apenas começa a contar o tempo quando a bullet colide
 
@@ -38,16 +38,16 @@ public class SpikeScript : MonoBehaviour
             if (timeSinceChangedColors > damagedTime) //depois de voltar a ficar vermelho o "inimigo" fica disponivel para voltar a apanhar balas
             {
                 timeSinceChangedColors = 0;
-                currentlyDamaged = true;
-                bulletHit = false;
+                recovered = true;
+                playerHit = false;
             }
             else
             {
-                currentlyDamaged = false;
+                recovered = false;
             }
         }
 
-        if (currentlyDamaged)
+        if (recovered)
         {
             ChangeColor(color2ToTurnTo);  // o inimigo fica verde quando não está a ser detetado
             gameObject.GetComponent<BoxCollider2D>().enabled = true;
@@ -68,11 +68,11 @@ public class SpikeScript : MonoBehaviour
 
     }
 
-    void OnCollisionEnter2D(Collision2D collision) //// bulletHit passa a true para nao ir de vermelho a verde imediatamente(e amarelo) 
+    void OnCollisionEnter2D(Collision2D collision) //// playerHit passa a true para nao ir de vermelho a verde imediatamente(e amarelo) 
     {
         if (collision.gameObject.tag == "MoonFlower")
         {
-            bulletHit = true;
+            playerHit = true;
         }
     }
 }
