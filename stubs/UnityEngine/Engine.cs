@@ -53,7 +53,7 @@ namespace UnityEngine
             foreach (var o in Live())
             {
                 var body = o.GetComponent<Rigidbody2D>();
-                if (body != null) o.transform.position += (Vector3)body.velocity * deltaTime;
+                if (body != null) o.transform.position += body.velocity * deltaTime;
             }
             var boxes = Colliders().ToList();
             var now = new HashSet<(BoxCollider2D, BoxCollider2D)>();

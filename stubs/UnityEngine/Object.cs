@@ -8,7 +8,7 @@ namespace UnityEngine
     {
         internal bool destroyed;
 
-        public static implicit operator bool(Object obj) => (object)obj != null && !obj.destroyed;
+        public static implicit operator bool(Object obj) => obj != null && !obj.destroyed;
 
         public static GameObject Instantiate(GameObject original)
         {
